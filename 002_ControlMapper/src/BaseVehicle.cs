@@ -1,0 +1,75 @@
+using UnityEngine;
+using System.Collections;
+
+public class BaseVehicle : MonoBehaviour
+{
+    public eqType type;
+    public Track track;
+    public bool addFactory = false;
+    public bool initialized;
+
+    /// <summary>
+    /// Runs again on each enable, but the initialized flag makes the spawn happen once.
+    /// </summary>
+    public void OnEnable()
+    {
+        StartCoroutine(Initialize());
+    }
+    public IEnumerator Initialize()
+    {
+        // Waits until mission parameters, icons and structures are all created before spawning.
+        while (Mission.missionParametersCreating)
+            yield return null;
+
+        while (Mission.missionIconsCreating)
+            yield return null;
+
+        while (Mission.missionStructuresCreating)
+            yield return null;
+
+        if (!initialized)
+        {
+            initialized = true;
+            transform.localScale = new Vector3(1f, 1f, 1f);
+
+            eParty party = eParty.friend;
+            // The spawned vehicle matches the player's nation; with no prefab nothing is spawned,
+            // yet the placeholder is still handled below.
+            GameObject ato = ArmyManager.Get((eNation)Player.GetNation(), type);
+
+            if (ato != null)
+            {
+                GameObject mrf = (GameObject)Instantiate(ato, transform.position, transform.rotation);
+                mrf.SendMessage("SetParty", party);
+
+                if (addFactory)
+                {
+                    // An objective factory is flagged first, then the flag is cleared again below
+                    // for every vehicle.
+                    mrf.SendMessage("SetObjective", true);
+                    mrf.AddComponent<Factory>();
+                }
+
+                mrf.SendMessage("SetObjective", false);
+                mrf.SendMessage("DestroyRoadVechicle", SendMessageOptions.DontRequireReceiver);
+                mrf.SendMessage("RestorePositionOnMission", SendMessageOptions.DontRequireReceiver);
+
+                if (track != null)
+                {
+                    TrackVehicle t = mrf.AddComponent<TrackVehicle>();
+                    t.track = track;
+                }
+
+                // In the base the vehicle stays under the placeholder, which only hides its
+                // renderer; in a mission the placeholder is destroyed.
+                if (!Mission.on)
+                    mrf.transform.parent = transform;
+            }
+
+            if (Mission.on)
+                Destroy(gameObject);
+            else
+                GetComponent<Renderer>().enabled = false;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Decal  {
+	public int id;
+	
+	public Decal (){
+	}
+	
+	/// <summary>
+	/// Copies only the id.
+	/// </summary>
+	public void CopyFrom(Decal d){
+		id = d.id;
+	}
+}
