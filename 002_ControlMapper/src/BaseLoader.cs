@@ -19,7 +19,7 @@ public class BaseLoader : MonoBehaviour
         else
         {
             Debug.Log("+++ BaseLoader.StartYielded : " + Player.GetNationID());
-            AdVedioCallBack.Instance.ShowDelayIcon(AdVedioCallBack.IconType.Age);
+            AdVedioCallBack.Instance.ShowDelayIcon(AdVedioCallBack.IconType.getPlane);
             AdsManager.ShowFullScreenAd();
             SceneManager.LoadScene("base");
         }

@@ -24,7 +24,7 @@ public class PremiumModeWindow : MonoBehaviour
 
 		if (!isPremiumMode)
 		{
-			AdVedioCallBack.Instance.ShowDelayIcon(AdVedioCallBack.IconType.heart);
+			AdVedioCallBack.Instance.ShowDelayIcon(AdVedioCallBack.IconType.premiumMode);
 
 			// Reward callback for the video ad grants one premium day; it is only registered while
 			// premium mode is off.

@@ -35,7 +35,7 @@ public class RadioList
 	
 	public bool Has(string d)
 	{
-		RadioListElement e = head;
+		RadioListElement e = tail;
 		while(e!=null)
 		{
 			if(e.data == d)

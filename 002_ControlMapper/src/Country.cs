@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Country : MonoBehaviour
+{
+    public int countryID;
+    public string countryName;
+}

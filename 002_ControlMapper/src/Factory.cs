@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Marks a vehicle as an objective factory (BaseVehicle.addFactory).
+public class Factory : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+public enum eRadio
+{
+	bombDropped,
+	pilotRecruited,
+	pilotAssignedToPlane
+}
