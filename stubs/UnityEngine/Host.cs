@@ -68,11 +68,11 @@ namespace UnityEngine
 		public static void SetScreen(int width, int height, float dpi) { Screen.Set(width, height, dpi); }
 		public static void SetTouches(params Touch[] touches) { Input.touches = touches; }
 
-		/// <summary>Drops every object and coroutine, clears PlayerPrefs, time, scene and the stand-ins' state.</summary>
+		/// <summary>Destroys every object as at quitting, clears PlayerPrefs, time, scene and the stand-ins' state.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
-			objects.Clear();
+			foreach (GameObject go in objects.ToArray())
+				if (go.transform.parent == null) DestroyNow(go);
 			coroutines.Clear();
 			toDestroy.Clear();
 			javaMessages.Clear();
