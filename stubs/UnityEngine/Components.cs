@@ -144,7 +144,6 @@ namespace UnityEngine
 			return Host.StartCoroutine(this, (IEnumerator)Host.Call(this, methodName, value, value != null), methodName);
 		}
 		public void StopCoroutine(string methodName) { Host.StopCoroutines(this, methodName); }
-		public void StopAllCoroutines() { Host.StopCoroutines(this, null); }
 	}
 
 	public sealed class Coroutine : YieldInstruction

@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
-		public int fingerId;
 	}
 
 	public static class Input

@@ -58,10 +58,8 @@ namespace UnityEngine
 		public Texture GetTexture(string n) => textures.TryGetValue(n, out Texture t) ? t : null;
 		public void SetTexture(string n, Texture t) { textures[n] = t; }
 		public Vector2 GetTextureScale(string n) => scales.TryGetValue(n, out Vector2 s) ? s : Vector2.one;
-		public void SetTextureScale(string n, Vector2 s) { scales[n] = s; }
 		public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
 		public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
-		public Vector2 mainTextureScale { get => GetTextureScale("_MainTex"); set => SetTextureScale("_MainTex", value); }
 	}
 
 	public enum FilterMode { Point, Bilinear, Trilinear }
@@ -152,7 +150,6 @@ namespace UnityEngine
 	{
 		static Dictionary<string, Color> globalColors = new Dictionary<string, Color>();
 		public static void SetGlobalColor(string name, Color c) { globalColors[name] = c; }
-		public static Color GetGlobalColor(string name) => globalColors.TryGetValue(name, out Color c) ? c : new Color(0, 0, 0, 0);
 	}
 
 	public static class Screen
