@@ -56,28 +56,6 @@ public class BaseTests : GameTest, IDisposable
 		return ads;
 	}
 
-	static void Colors()
-	{
-		var cs = Inactive<ColorSetup>(out GameObject g);
-		cs.quad = Go("Quad");
-		cs.quad.AddComponent<MeshRenderer>();
-		cs.cam = g.AddComponent<Camera>();
-		g.SetActive(true);
-	}
-
-	static MessageBox Box()
-	{
-		var mb = Inactive<MessageBox>(out GameObject g);
-		mb.tm = Text(g);
-		mb.tm.gameObject.AddComponent<MeshRenderer>();
-		mb.bkg = Go("Bkg", g).transform;
-		mb.anchorL = Go("AnchorL", g).transform;
-		mb.buttons = Array.ConvertAll(new int[5], i => Go("Button", g));
-		mb.portraits = Array.ConvertAll(new int[7], i => Go("Portrait", g));
-		g.SetActive(true);
-		return mb;
-	}
-
 	static BaseMenu Menu(out GameObject boosters, out GameObject utils, out GameObject promo)
 	{
 		Colors();
@@ -298,7 +276,6 @@ public class BaseTests : GameTest, IDisposable
 	[Fact] // Job 10: base structures
 	public void BuildingsShowAsBuiltAndBuildWithSilverOrGold()
 	{
-		Colors();
 		var box = Box();
 		Mission.on = false;
 		Add<BaseStructures>();

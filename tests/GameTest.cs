@@ -1,3 +1,4 @@
+using System;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -32,4 +33,34 @@ public abstract class GameTest
 	}
 
 	protected static TextMesh Text(GameObject parent = null) { return Add<TextMesh>(parent); }
+
+	/// <summary>Counts the Click messages that a button or a parent receives.</summary>
+	protected class Clicked : MonoBehaviour { public int n; void Click() { n++; } }
+
+	/// <summary>The scene's ColorSetup, which the message box and the base menu set styles on.</summary>
+	protected static ColorSetup Colors()
+	{
+		var c = Inactive<ColorSetup>(out GameObject go);
+		c.quad = Add<Renderer>().gameObject;
+		c.cam = go.AddComponent<Camera>();
+		c.cam2 = go.AddComponent<Camera>();
+		go.SetActive(true);
+		return c;
+	}
+
+	/// <summary>The scene's MessageBox: text, 7 portraits, 5 buttons, the last one buying gold.</summary>
+	protected static MessageBox Box()
+	{
+		Colors();
+		var b = Inactive<MessageBox>(out GameObject go);
+		b.tm = Text(go);
+		b.tm.gameObject.AddComponent<Renderer>();
+		b.bkg = b.anchorL = go.transform;
+		b.portraits = Array.ConvertAll(new int[7], i => new GameObject("portrait"));
+		b.buttons = Array.ConvertAll(new int[5], i => Add<Clicked>(go).gameObject);
+		b.buttons[4].AddComponent<TextMesh>();
+		b.buttons[4].AddComponent<IAP_click_Purchase>().sku = "sku_warplanes_gold_500";
+		go.SetActive(true);
+		return b;
+	}
 }

@@ -8,9 +8,6 @@ using Xunit;
 /// <summary>Pilots, message box, nurse, paint, plane tags and premium mode: jobs 22 to 25, 27 and 28 of JOBS.md.</summary>
 public class PilotsTests : GameTest
 {
-	// A button's Click, as the scene's parents and the box's gold button receive it.
-	class Clicked : MonoBehaviour { public int n; void Click() { n++; } }
-
 	static string In(long s) { return (DateTimeOffset.UtcNow.ToUnixTimeSeconds() + s).ToString(); }
 	static string On(GameObject[] g) { return string.Concat(g.Select(o => o.activeSelf ? "1" : "0")); }
 	static Pilot P(ePilotSkill k) { var p = new Pilot(); p.Init(k); return p; }
@@ -30,27 +27,6 @@ public class PilotsTests : GameTest
 		pb.pilotType = seats;
 		pb.price = 125;
 		return go;
-	}
-
-	static MessageBox Box()
-	{
-		BaseMenu.hangarView = true;
-		var cs = Inactive<ColorSetup>(out GameObject c);
-		cs.quad = Add<Renderer>().gameObject;
-		cs.cam = Add<Camera>();
-		c.SetActive(true);
-		var b = Inactive<MessageBox>(out GameObject go);
-		b.tm = Text(go);
-		b.tm.gameObject.AddComponent<Renderer>();
-		b.bkg = Child(go).transform;
-		b.anchorL = Child(go).transform;
-		b.portraits = Objs(go, 7);
-		b.buttons = Objs(go, 5);
-		b.buttons[1].AddComponent<Clicked>();
-		b.buttons[4].AddComponent<TextMesh>();
-		b.buttons[4].AddComponent<IAP_click_Purchase>().sku = "sku_warplanes_gold_500";
-		go.SetActive(true);
-		return b;
 	}
 
 	// The pilots window with its tag prefab (PilotInfoTag) in a list.

@@ -56,28 +56,6 @@ public class WorldTests : GameTest
 		return g;
 	}
 
-	static ColorSetup Colors()
-	{
-		var c = Inactive<ColorSetup>(out var go);
-		c.quad = G(); c.quad.AddComponent<Renderer>();
-		c.cam = go.AddComponent<Camera>(); c.cam2 = go.AddComponent<Camera>();
-		go.SetActive(true);
-		return c;
-	}
-
-	static MessageBox Box()
-	{
-		Colors();
-		BaseMenu.hangarView = true;
-		var b = Inactive<MessageBox>(out var go);
-		b.tm = Text(go); b.tm.gameObject.AddComponent<Renderer>();
-		b.bkg = b.anchorL = go.transform;
-		b.portraits = Array.ConvertAll(new int[7], _ => G());
-		b.buttons = Array.ConvertAll(new int[4], _ => G());
-		go.SetActive(true);
-		return b;
-	}
-
 	// A plane with 5 bomb slots, 2 torpedo models, a rocket bay; the scene's missiles and dummies.
 	static BombBay Plane()
 	{
