@@ -18,7 +18,7 @@ public class MissileManager : MonoBehaviour
 
     static GameObject Prefab(GameObject[] a, eMissile t)
     {
-        if (!instance || a == null || (int)t >= a.Length)
+        if (a == null || (int)t >= a.Length)
             return null;
         return a[(int)t];
     }
