@@ -38,7 +38,6 @@ namespace UnityEngine
 		Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		Dictionary<string, float> floats = new Dictionary<string, float>();
 		Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
-		Dictionary<string, Vector2> scales = new Dictionary<string, Vector2>();
 		public Vector2 mainTextureOffset;
 
 		public Material() { }
@@ -48,7 +47,6 @@ namespace UnityEngine
 			colors = new Dictionary<string, Color>(source.colors);
 			floats = new Dictionary<string, float>(source.floats);
 			textures = new Dictionary<string, Texture>(source.textures);
-			scales = new Dictionary<string, Vector2>(source.scales);
 			mainTextureOffset = source.mainTextureOffset;
 		}
 		public Color GetColor(string n) => colors.TryGetValue(n, out Color c) ? c : new Color(0, 0, 0, 0);
@@ -57,7 +55,8 @@ namespace UnityEngine
 		public void SetFloat(string n, float f) { floats[n] = f; }
 		public Texture GetTexture(string n) => textures.TryGetValue(n, out Texture t) ? t : null;
 		public void SetTexture(string n, Texture t) { textures[n] = t; }
-		public Vector2 GetTextureScale(string n) => scales.TryGetValue(n, out Vector2 s) ? s : Vector2.one;
+		// Nothing sets a texture's tiling: it stays (1, 1).
+		public Vector2 GetTextureScale(string n) => Vector2.one;
 		public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
 		public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
 	}
