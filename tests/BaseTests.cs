@@ -314,6 +314,9 @@ public class BaseTests : GameTest, IDisposable
 		tag.SendMessage("Build");
 		Assert.Equal(300 - 28, Player.GetSilver());
 		Assert.Equal("32", tag.tmP.text);
+		Player.structures[1] = 2;
+		Player.repairsDone = 1;
+		Assert.Equal(0.5f, Tag(eBuilding.workshop, false).progress.material.GetFloat("_progress"));
 
 		Add<BaseStructures>();
 		Add<BaseStructure>().type = eBuilding.baloon;
@@ -354,7 +357,7 @@ public class BaseTests : GameTest, IDisposable
 		Assert.Equal("EnTank(Clone)", car.name);
 		Assert.Equal(new Vector3(1, 2, 3), car.transform.position);
 		Assert.Equal(eParty.friend, car.GetComponent<Hull>().party);
-		Assert.False(car.GetComponent<Hull>().objective);
+		Assert.True(car.GetComponent<Hull>().objective);
 		Assert.True(car.GetComponent<Factory>());
 		Assert.Same(v.track, car.GetComponent<TrackVehicle>().track);
 		Assert.False(r.enabled);

@@ -14,6 +14,7 @@ public abstract class GameTest
 		Host.Reset();
 		typeof(Adunion4Unity).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		Player.Load("EN");
+		BaseMenu.hangarView = false;
 		_ = Adunion4Unity.Instance;
 	}
 

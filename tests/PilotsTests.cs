@@ -111,7 +111,9 @@ public class PilotsTests : GameTest
 		m.gameObject.SetActive(true);
 		m.SendMessage("Recruit");
 		Host.Frames(2);
-		var c = list.GetComponentsInChildren<PilotInfoTag>()[2];
+		tags = list.GetComponentsInChildren<PilotInfoTag>();
+		var c = tags[2];
+		Assert.False(tags[0].tmP.gameObject.activeSelf);
 		int gold = Player.GetGold(), price = int.Parse(c.tmP.text);
 		Assert.True(c.tmP.gameObject.activeSelf);
 		c.SendMessage("Click");

@@ -82,6 +82,8 @@ public class WorldTests : GameTest
 	{
 		var b = Plane();
 		Host.Frames(4);
+		Assert.True(b.DropBomb());
+		Host.Frames(61);
 		Assert.Equal("01111", Filled(b));
 		b.LoadBombs(0);
 		Host.Frame();
@@ -155,7 +157,7 @@ public class WorldTests : GameTest
 
 		var one = Span(14);
 		Assert.Equal(1, one.transform.childCount);
-		Assert.Equal(eParty.friend, one.prefab.GetComponent<Hull>().party);
+		Assert.True(one.prefab.GetComponent<Hull>().party == eParty.friend && one.prefab.GetComponent<Hull>().objective);
 	}
 
 	[Fact] // Job 16: briefing
@@ -182,8 +184,8 @@ public class WorldTests : GameTest
 		Assert.False(mb.windowShow.activeSelf);
 		foreach (string clip in new[] { "FlyOver_" + MissionGenerator.country.countryName, "BriefingCom_EN_Destroy_tank", "TaskHint_tank", "BriefingBomber_" })
 			Assert.Contains("Radio play EN/Briefing/" + clip, log);
-		box.gameObject.SetActive(false);
-		Host.Frame();
+		Radio.MessageBase("NotEnoughGold");
+		Assert.DoesNotContain("Radio play", Log(() => { box.gameObject.SetActive(false); Host.Frames(3, 1f); }));
 		Assert.True(mb.windowShow.activeSelf);
 		go.SetActive(false);
 		go.SetActive(true);
@@ -268,10 +270,13 @@ public class WorldTests : GameTest
 		var mesh = go.GetComponent<MeshFilter>().mesh;
 		Assert.Equal(20, mesh.vertices.Length);
 		Assert.Same(go, GraphicQuality.clouds);
-		cam.transform.position = new Vector3(1e5f, 0, 0);
-		Host.Frames(70);
 		Func<int, float> dist = k => (mesh.vertices[mesh.triangles[k * 6]] - cam.transform.position).sqrMagnitude;
-		for (int k = 1; k < 5; k++) Assert.True(dist(k - 1) >= dist(k));
+		foreach (float x in new[] { -1e5f, 1e5f })
+		{
+			cam.transform.position = new Vector3(x, 0, 0);
+			Host.Frames(5, 1f);
+			for (int k = 1; k < 5; k++) Assert.True(dist(k - 1) >= dist(k));
+		}
 		CloudArea.Create(0);
 		Assert.False(go.activeSelf);
 
@@ -405,7 +410,7 @@ public class WorldTests : GameTest
 		Touches((0, 900, -300));
 		Assert.Equal(60, cf.transform.localEulerAngles.x, 2);
 		Assert.True(d.dir == new Vector3(1, 0, 0));
-		Touches((0, 1800, 550));
+		Touches((0, 1800, 700));
 		Assert.Equal(10, cf.transform.localEulerAngles.x, 2);
 		Assert.True(d.dir == new Vector3(-1, 0, 0));
 		Touches((0, -900, 0));

@@ -138,6 +138,8 @@ public class BaseMenu : MonoBehaviour
 	//-------------------------------------------------------------------
 	public static void RestoreColorSet()
 	{
+		if (!(bool)BaseMenu.instance)
+			return;
 		if (BaseMenu.hangarView)
 		{
 			ColorSetup.Set(0);

@@ -44,13 +44,11 @@ public class BaseVehicle : MonoBehaviour
 
                 if (addFactory)
                 {
-                    // An objective factory is flagged first, then the flag is cleared again below
-                    // for every vehicle.
                     mrf.SendMessage("SetObjective", true);
                     mrf.AddComponent<Factory>();
                 }
-
-                mrf.SendMessage("SetObjective", false);
+                else
+                    mrf.SendMessage("SetObjective", false);
                 mrf.SendMessage("DestroyRoadVechicle", SendMessageOptions.DontRequireReceiver);
                 mrf.SendMessage("RestorePositionOnMission", SendMessageOptions.DontRequireReceiver);
 

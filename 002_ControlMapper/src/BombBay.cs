@@ -195,8 +195,9 @@ public class BombBay : MonoBehaviour
 
             Transform s = transform;
 
-            // Removes the first remaining dummy once the count falls below the number of slots.
-            if (dummies != null && bombs < dummies.Length)
+            // Removes the first remaining dummy once the count falls below the number of slots
+            // that FillBombs uses (the centre stays empty when there is more than one).
+            if (dummies != null && bombs < Mathf.Max(1, dummies.Length - 1))
             {
                 foreach (var dummy in dummies)
                     if (dummy != null)

@@ -89,7 +89,10 @@ public class Bridge : MonoBehaviour
         if (n > 1)
             prefab.SendMessage("SetParty", eParty.none);
         else
+        {
             prefab.SendMessage("SetParty", party);
+            prefab.SendMessage("SetObjective", isObjective);
+        }
 
         prefab.SendMessage("SetDestroyCallback", this.gameObject);
 

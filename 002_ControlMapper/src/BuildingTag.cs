@@ -71,8 +71,7 @@ public class BuildingTag : MonoBehaviour
                     val = 1f * Player.GetFuel() / (1f * Player.fuelInTank * Player.structures[(int)type]);
                     break;
                 case eBuilding.workshop:
-                    // Integer division, so the value is only ever whole numbers such as 0 or 1.
-                    val = Player.repairsDone / Player.structures[(int)type];
+                    val = 1f * Player.repairsDone / Player.structures[(int)type];
                     break;
             }
 

@@ -35,9 +35,9 @@ public class CameraFollow : MonoBehaviour
             transform.Rotate(-MUI_Input.vDrag.y, 0, 0, Space.Self);
 
             Vector3 r = transform.localEulerAngles;
-            // Pitch is kept between 10 and 60 degrees; this assumes localEulerAngles.x stays in 0
-            // to 360 and never wraps negative here.
-            r.x = Mathf.Clamp(transform.localEulerAngles.x, 10, 60);
+            // Pitch is kept between 10 and 60 degrees, taken into -180 to 180 first.
+            if (r.x > 180) r.x -= 360;
+            r.x = Mathf.Clamp(r.x, 10, 60);
             transform.localEulerAngles = r;
 
             UpdateDir();

@@ -72,7 +72,7 @@ public class CloudArea : MonoBehaviour
 		// If a sort is already running, zeroing the timer makes Update start a fresh sort as soon
 		// as that one ends, so the new segments get ordered.
 		if(!sorting)
-			StartCoroutine(Sort());
+			StartCoroutine(UpdateClouds());
 		else
 			time = 0;
 

@@ -307,7 +307,7 @@ public class MenuPilots : MonoBehaviour
 		
 		buttons[i].SendMessage("SetParentWnd", this);
 		if (pilot != null)
-			buttons[i].SendMessage("SetMode", mode);
+			buttons[i].SendMessage("SetMode", mode == 2 ? 1 : mode);
 		if (pilot != null)
 			buttons[i].SendMessage("SetPilot", pilot);
 	}

@@ -230,7 +230,8 @@ namespace UnityEngine
 			bool more;
 			try { more = c.routine.MoveNext(); }
 			catch (Exception e) { Debug.LogException(e); more = false; }
-			if (!more) { End(c); return; }
+			// As in Unity, a routine that waits on this one goes on at once when it ends.
+			if (!more) { End(c); foreach (Coroutine p in coroutines.ToArray()) if (p.wait == (object)c) Step(p); return; }
 			object y = c.routine.Current;
 			// WaitForSeconds keeps its end time; a nested routine runs as a coroutine of its own.
 			if (y is WaitForSeconds w) y = new WaitForSeconds(Time.time + w.seconds);
