@@ -22,6 +22,5 @@ static class Program
 
 		Console.WriteLine(SceneManager.GetActiveScene().name);
 		Player.Save();
-		PlayerPrefs.Save();
 	}
 }

@@ -78,7 +78,7 @@ public class BaseTests : GameTest, IDisposable
 		b.useGold = gold;
 		b.tmN = Text(g);
 		b.tmP = Text(g);
-		b.progress = g.AddComponent<MeshRenderer>();
+		b.progress = g.AddComponent<Renderer>();
 		b.btn = Go("Btn", g);
 		g.SetActive(true);
 		return b;
@@ -350,7 +350,7 @@ public class BaseTests : GameTest, IDisposable
 		v.type = eqType.tank;
 		v.addFactory = true;
 		v.track = Add<Track>();
-		var r = g.AddComponent<MeshRenderer>();
+		var r = g.AddComponent<Renderer>();
 		g.transform.position = new Vector3(1, 2, 3);
 		g.SetActive(true);
 		GameObject car = g.transform.GetChild(0).gameObject;
@@ -375,7 +375,7 @@ public class BaseTests : GameTest, IDisposable
 			b.buttonType = t;
 			b.requiredTutorial = req;
 			b.label = Text(b.gameObject);
-			b.progressBar = b.gameObject.AddComponent<MeshRenderer>();
+			b.progressBar = b.gameObject.AddComponent<Renderer>();
 			return b;
 		};
 		Action<BaseButton> reopen = b => { b.gameObject.SetActive(false); b.gameObject.SetActive(true); };
@@ -411,7 +411,7 @@ public class BaseTests : GameTest, IDisposable
 	{
 		var tag = Add<BoosterTag>();
 		tag.booster = eBooster.surgeon;
-		tag.icon = Go("Icon", tag.gameObject).AddComponent<MeshRenderer>();
+		tag.icon = Go("Icon", tag.gameObject).AddComponent<Renderer>();
 		tag.tm = Text(tag.gameObject);
 		Host.Frame();
 		Assert.False(tag.icon.gameObject.activeSelf || tag.tm.gameObject.activeSelf);
@@ -423,7 +423,7 @@ public class BaseTests : GameTest, IDisposable
 		tag.SendMessage("Click");
 
 		var w = Inactive<BoosterWindow>(out GameObject g);
-		w.icon = g.AddComponent<MeshRenderer>();
+		w.icon = g.AddComponent<Renderer>();
 		w.tm = Text(g);
 		w.tmD = Text(g);
 		g.SetActive(true);

@@ -29,13 +29,12 @@ public class BridgeTests : GameTest
 		ads.Toast("hi");
 		ads.ExitGame();
 		ads.ShareFB();
-		ads.ShowBanner("top");
-		ads.MoreGame();
 		PlayerPrefs.SetInt("NoAds", 1);
 		ads.ShowFullScreenAd("12");
 		Assert.Contains("showFullAd 11", UnityApiAbsent.calls);
 		Assert.DoesNotContain("showFullAd 12", UnityApiAbsent.calls);
 		Assert.Contains("showAlertDialog hi", UnityApiAbsent.calls);
+		Assert.Contains("showExitDialog Are you sure exit game?", UnityApiAbsent.calls);
 		Assert.Contains("shareFb", UnityApiAbsent.calls);
 
 		bool watched = false;
@@ -81,14 +80,6 @@ public class BridgeTests : GameTest
 		paid = null;
 		AdPayCallback.Instance.handleResult("1,19,again");
 		Assert.Null(paid);
-	}
-
-	[Fact] // Only pay id 19 removes ads.
-	public void OtherPaidSkusDoNotRemoveAds()
-	{
-		AdPayCallback.Instance.handleResult("1,7,sku_warplanes_gold_500");
-		Assert.Equal(0, PlayerPrefs.GetInt("NoAds"));
-		Assert.False(Player.HasRemovedAds());
 	}
 
 	[Fact] // Job 4: rewarded video

@@ -33,6 +33,15 @@ public abstract class GameTest
 		return go.AddComponent<T>();
 	}
 
+	/// <summary>What the engine and the game log while a runs (audio is a device: what plays is logged).</summary>
+	protected static string Log(Action a)
+	{
+		var w = new System.IO.StringWriter(); var o = Console.Out;
+		Console.SetOut(w);
+		try { a(); } finally { Console.SetOut(o); }
+		return w.ToString();
+	}
+
 	protected static TextMesh Text(GameObject parent = null) { return Add<TextMesh>(parent); }
 
 	/// <summary>Counts the Click messages that a button or a parent receives.</summary>

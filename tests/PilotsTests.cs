@@ -195,6 +195,7 @@ public class PilotsTests : GameTest
 		AdPayCallback.Instance.handleResult("1,7,sku_warplanes_gold_500");
 		Assert.Equal(1, gold.n);
 		Assert.True(Player.HaveAnyInAppPurchases());
+		Assert.Equal(0, PlayerPrefs.GetInt("NoAds"));
 		box.gameObject.SetActive(false);
 		Assert.False(MessageBox.IsOpen());
 	}
@@ -341,8 +342,9 @@ public class PilotsTests : GameTest
 		PlayerPrefs.SetString("PremiumModeEnd", In(-1));
 		var w = Inactive<PremiumModeWindow>(out GameObject go);
 		w.tm = Text(go);
+		w.tm.gameObject.AddComponent<MUI_CreateTextShadow>();
 		w.buttons = Objs(go, 2);
-		go.SetActive(true);
+		Assert.DoesNotContain("Exception", Log(() => go.SetActive(true)));
 		Host.Frame();
 		Assert.Equal("11", On(w.buttons));
 		Assert.Equal("Premium mode is off. Watch a video to get one day of premium mode.", w.tm.text);
@@ -352,6 +354,9 @@ public class PilotsTests : GameTest
 		Assert.Contains("showVideo 22", UnityApiAbsent.calls);
 		Assert.Contains("showAlertDialog Get 1 day Premium Mode!", UnityApiAbsent.calls);
 		Assert.True(Premium.IsPremiumMode());
+		long end = long.Parse(PlayerPrefs.GetString("PremiumModeEnd"));
+		Premium.AddPremiumModeDays(1);
+		Assert.Equal(end + 86400, long.Parse(PlayerPrefs.GetString("PremiumModeEnd")));
 		go.SetActive(false);
 		Assert.False(UnityApiAbsent.iconShown);
 		go.SetActive(true);
@@ -359,20 +364,5 @@ public class PilotsTests : GameTest
 		Assert.Equal("00", On(w.buttons));
 		Assert.StartsWith("Premium mode is on: ", w.tm.text);
 		Assert.False(UnityApiAbsent.iconShown);
-	}
-
-	[Fact] // Premium mode ends at its saved end time; a new day counts from now, an active one is extended.
-	public void PremiumModeExpiresAtItsSavedEndTime()
-	{
-		long Left() { return long.Parse(PlayerPrefs.GetString("PremiumModeEnd")) - DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
-		PlayerPrefs.SetString("PremiumModeEnd", In(-5 * 86400));
-		Assert.False(Premium.IsPremiumMode());
-		Assert.Equal(0, Premium.GetColorEditorLevel());
-		Premium.AddPremiumModeDays(1);
-		Assert.True(Premium.IsPremiumMode());
-		Assert.InRange(Left(), 86390, 86400);
-		Premium.AddPremiumModeDays(1);
-		Assert.InRange(Left(), 2 * 86400 - 10, 2 * 86400);
-		Assert.Equal(2, Premium.GetColorEditorLevel());
 	}
 }

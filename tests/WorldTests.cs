@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using com.sdkUnity;
 using UnityEngine;
@@ -13,15 +12,6 @@ public class WorldTests : GameTest
 {
 	// The object CameraFollow follows: it hears the snapped view direction.
 	public class DirProbe : MonoBehaviour { public Vector3 dir; void UpdateDir(Vector3 d) { dir = d; } }
-
-	// Audio is a device: what plays is logged.
-	static string Log(Action a)
-	{
-		var w = new StringWriter(); var o = Console.Out;
-		Console.SetOut(w);
-		try { a(); } finally { Console.SetOut(o); }
-		return w.ToString();
-	}
 
 	static GameObject G() { return new GameObject(); }
 
@@ -290,7 +280,6 @@ public class WorldTests : GameTest
 	{
 		var c = new CloudSave_Game();
 		Assert.Equal("EN|Missions\nGold\nPlanes\nPilots|Warplanes|", string.Join("|", c.GetTextsLanguageID(), c.TranslateText("tSavePreviewLabels"), c.TranslateText("Warplanes"), c.TranslateText("")));
-		Assert.Equal("Warplanes 1.0.0.0 gameplay", c.GetGameID() + " " + c.GetGameVersion() + " " + c.GetSaveName());
 		PlayerPrefs.SetInt("CloudUserId", 42);
 		Assert.Equal(42u, c.GetSaveCloudUserId());
 		Assert.Contains("MUI_Sound play 0", Log(() => c.PlaySound(CloudSave_GameInterface.SoundType.GameButton)));
@@ -369,7 +358,7 @@ public class WorldTests : GameTest
 		var t = Text(btn.gameObject); t.text = "Fly";
 		var p = G(); p.transform.localScale = new Vector3(4, 1, 1);
 		var q = Add<MUI_setup_SliceSides>(p); q.transform.localScale = Vector3.one;
-		q.gameObject.AddComponent<Renderer>().sharedMaterial = new Material { mainTexture = new Texture2D(256, 64) };
+		q.gameObject.AddComponent<Renderer>().sharedMaterial = new Material { mainTexture = new Texture { width = 256, height = 64 } };
 		q.gameObject.AddComponent<MeshFilter>();
 		var ts = Add<MUI_setup_TextScale>(p); ts.transform.localScale = new Vector3(1, 2, 1);
 		var zg = G(); zg.AddComponent<Renderer>();

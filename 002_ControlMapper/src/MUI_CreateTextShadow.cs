@@ -31,6 +31,9 @@ public class MUI_CreateTextShadow : MonoBehaviour
 
 	void TextChanged()
 	{
+		// A TextChanged before Awake (from an inactive window's OnEnable) waits for Awake's copy.
+		if (!shadow)
+			return;
 		shadow.text = tm.text;
 		shadow.characterSize = tm.characterSize;
 		shadow.fontSize = tm.fontSize;

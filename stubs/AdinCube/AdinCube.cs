@@ -20,7 +20,6 @@ public static class AdinCube
 		public static void Show()
 		{
 			Debug.Log("+++ AdinCube Interstitial.Show");
-			if (!interstitialCached) { AdinCubeInterstitialEventManager.OnError?.Invoke("NO_AD_READY"); return; }
 			interstitialCached = false;
 			AdinCubeInterstitialEventManager.OnAdShown?.Invoke();
 			AdinCubeInterstitialEventManager.OnAdHidden?.Invoke();

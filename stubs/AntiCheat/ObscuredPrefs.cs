@@ -7,7 +7,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 	{
 		public static void SetString(string key, string value) { PlayerPrefs.SetString(key, value); }
 		public static string GetString(string key) => PlayerPrefs.GetString(key);
-		public static string GetString(string key, string defaultValue) => PlayerPrefs.GetString(key, defaultValue);
 		public static bool HasKey(string key) => PlayerPrefs.HasKey(key);
 		public static void Save() { PlayerPrefs.Save(); }
 	}

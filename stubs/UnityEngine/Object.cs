@@ -77,7 +77,7 @@ namespace UnityEngine
 				string[] p = line.Split('\t');
 				if (p.Length < 3) continue;
 				string v = p[2].Replace("\\t", "\t").Replace("\\n", "\n").Replace("\\\\", "\\");
-				d[p[1]] = p[0] == "i" ? int.Parse(v) : p[0] == "f" ? float.Parse(v, CultureInfo.InvariantCulture) : (object)v;
+				d[p[1]] = p[0] == "i" ? int.Parse(v) : (object)v;
 			}
 			return d;
 		}
@@ -86,10 +86,8 @@ namespace UnityEngine
 
 		static T Get<T>(string key, T def) { return values.TryGetValue(key, out object v) && v is T t ? t : def; }
 		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-		public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteKey(string key) { values.Remove(key); }
@@ -99,7 +97,7 @@ namespace UnityEngine
 			var lines = new List<string>();
 			foreach (var kv in values)
 			{
-				string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
+				string type = kv.Value is int ? "i" : "s";
 				string v = Convert.ToString(kv.Value, CultureInfo.InvariantCulture).Replace("\\", "\\\\").Replace("\n", "\\n").Replace("\t", "\\t");
 				lines.Add(type + "\t" + kv.Key + "\t" + v);
 			}
@@ -112,8 +110,6 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
-
 		public static Object Load(string path)
 		{
 			if (loaded.TryGetValue(path, out Object o)) return o;
@@ -124,7 +120,6 @@ namespace UnityEngine
 			switch (Path.GetExtension(found[0]))
 			{
 				case ".mat": o = new Material(); break;
-				case ".png": o = new Texture2D(1, 1); break;
 				case ".txt": o = new TextAsset(File.ReadAllText(found[0])); break;
 				case ".prefab": o = new GameObject(Path.GetFileName(path), true); break;
 				default: return null;

@@ -31,8 +31,6 @@ namespace UnityEngine
 		public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
 	}
 
-	public class MeshRenderer : Renderer { }
-
 	public class Material : Object
 	{
 		Dictionary<string, Color> colors = new Dictionary<string, Color>();
@@ -67,11 +65,6 @@ namespace UnityEngine
 	{
 		public int width, height;
 		public FilterMode filterMode = FilterMode.Bilinear;
-	}
-
-	public class Texture2D : Texture
-	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 	}
 
 	public class RenderTexture : Texture
