@@ -193,6 +193,7 @@ public class PilotsTests : GameTest
 		Assert.Equal(0, gold.n);
 		Assert.False(Player.HaveAnyInAppPurchases());
 		AdPayCallback.Instance.handleResult("1,7,sku_warplanes_gold_500");
+		Assert.Equal(600, Player.GetGold());
 		Assert.Equal(1, gold.n);
 		Assert.True(Player.HaveAnyInAppPurchases());
 		Assert.Equal(0, PlayerPrefs.GetInt("NoAds"));
@@ -312,6 +313,9 @@ public class PilotsTests : GameTest
 		Assert.False(tag.tp.gameObject.activeSelf);
 		Assert.Equal("sku_warplanes_plane_ger_03", tag.iapPrice.sku);
 		Assert.Equal("Buy this plane", tag.iapPrice.GetComponent<TextMesh>().text);
+		tag.iapPrice.SendMessage("Click");
+		Assert.DoesNotContain("no receiver", Log(() => AdPayCallback.Instance.handleResult("1,14,sku_warplanes_plane_ger_03")));
+		Assert.Equal("Gf__Me_262", Player.planes[1].prefabID);
 		tag.SendMessage("Click");
 		Assert.True(PlayerPlanes.instance.isShop);
 		Assert.Equal("Gf__Me_262", PlayerPlanes.currentPlane.name);

@@ -204,15 +204,15 @@ public class WorldTests : GameTest
 			Assert.True(w.nextWindow.activeSelf && !go.activeSelf);
 			Assert.Equal(fm / 14, MissionGenerator.campaignID);
 		}
-		Player.finishedMissions = 5;
+		Player.finishedMissions = 10;
 		go.SetActive(true);
-		Assert.Equal("+30 +80", w.missionTypeRewards[0].text + " " + w.missionTypeRewards[2].text);
+		Assert.Equal("+35 +85", w.missionTypeRewards[0].text + " " + w.missionTypeRewards[2].text);
 		Assert.True(!w.premiumButton.activeSelf && w.premiumInfo.activeSelf);
 		Assert.False(w.testCountryButtons[0].activeSelf || w.testLocationButtons[0].activeSelf);
 		w.nextWindow.SetActive(false);
 		go.SendMessage("SetMissionType", 2);
 		Assert.True(w.nextWindow.activeSelf && !go.activeSelf);
-		Player.finishedMissions = 10;
+		Premium.AddPremiumModeDays(1);
 		go.SetActive(true);
 		Assert.True(w.premiumButton.activeSelf && !w.premiumInfo.activeSelf);
 

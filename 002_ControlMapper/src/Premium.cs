@@ -64,8 +64,8 @@ public static class Premium
 
 	public static int GetBankValue() { return Player.GetBankNationsExchangeGold(); }
 
-	// One premium mission every 10 finished missions.
-	public static bool IsPremiumMissionAvailable() { return Player.finishedMissions > 0 && Player.finishedMissions % 10 == 0; }
+	// Nothing grants a premium mission: only premium mode opens it.
+	public static bool IsPremiumMissionAvailable() { return false; }
 
 	// Premium mode opens the whole colour editor.
 	public static int GetColorEditorLevel() { return IsPremiumMode() ? 2 : 0; }
