@@ -81,9 +81,15 @@ public class PilotsTests : GameTest
 		sb[1].SendMessage("Click");
 		Assert.Equal(1, PilotsInPlane.seat);
 
-		m.SendMessage("Assign");
-		Host.Frames(2);
-		var tags = list.GetComponentsInChildren<PilotInfoTag>();
+		// Opens the list in a mode, as its buttons do.
+		PilotInfoTag[] Open(string mode)
+		{
+			m.gameObject.SetActive(true);
+			m.SendMessage(mode);
+			Host.Frames(2);
+			return list.GetComponentsInChildren<PilotInfoTag>();
+		}
+		var tags = Open("Assign");
 		Assert.Single(tags);
 		Assert.Equal("Assign", tags[0].tmB.text);
 		Assert.Equal("Ready", tags[0].tmA.text);
@@ -94,10 +100,7 @@ public class PilotsTests : GameTest
 		Assert.True(m.hangarWindow.activeSelf);
 		Assert.False(m.gameObject.activeSelf);
 
-		m.gameObject.SetActive(true);
-		m.SendMessage("Train");
-		Host.Frames(2);
-		tags = list.GetComponentsInChildren<PilotInfoTag>();
+		tags = Open("Train");
 		Assert.InRange(tags.Length - 2, 4, 6);
 		Assert.Equal(new[] { "Ready", "Spitfire V", "" }, tags.Take(3).Select(t => t.tmA.text));
 		Assert.Equal(new[] { "Train", "Train", "Recruit" }, tags.Take(3).Select(t => t.tmB.text));
@@ -108,10 +111,7 @@ public class PilotsTests : GameTest
 		Assert.True(m.trainWindow.activeSelf);
 		Assert.False(m.gameObject.activeSelf);
 
-		m.gameObject.SetActive(true);
-		m.SendMessage("Recruit");
-		Host.Frames(2);
-		tags = list.GetComponentsInChildren<PilotInfoTag>();
+		tags = Open("Recruit");
 		var c = tags[2];
 		Assert.False(tags[0].tmP.gameObject.activeSelf);
 		int gold = Player.GetGold(), price = int.Parse(c.tmP.text);
