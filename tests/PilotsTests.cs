@@ -60,6 +60,7 @@ public class PilotsTests : GameTest
 		var plane = Plane("Ef__Spitfire_V", ePilotSkill.pilotType, ePilotSkill.gunnerType);
 		Player.AddPlayerPlane(new PlayerPlane { prefabID = plane.name });
 		Pilot pilot = P(ePilotSkill.pilotType), gunner = P(ePilotSkill.gunnerType);
+		pilot.skills[2] = 1;
 		Player.AddPilot(pilot);
 		Player.AddPilot(gunner);
 		PlayerPlanes.LoadPlane(plane);
@@ -95,6 +96,7 @@ public class PilotsTests : GameTest
 		Assert.Equal("Ready", tags[0].tmA.text);
 		tags[0].SendMessage("Click");
 		Assert.Equal(0, PlayerPlanes.playerPlane.GetPilotID(1));
+		Assert.Equal(1, tags[0].progress[0].transform.localPosition.x);
 		Assert.Equal(ePilotState.inPlane, pilot.GetState());
 		Assert.Contains("Ef__Spitfire_V,0,0,1,-1 0,", PlayerPrefs.GetString("Save_EN"));
 		Assert.True(m.hangarWindow.activeSelf);

@@ -46,7 +46,7 @@ public class WorldTests : GameTest
 		return g;
 	}
 
-	// A plane with 5 bomb slots, 2 torpedo models, a rocket bay; the scene's missiles and dummies.
+	// A plane with 5 bomb slots, a loadout list with an empty entry, 2 torpedo models, a rocket bay; the scene's missiles and dummies.
 	static BombBay Plane()
 	{
 		var mm = Add<MissileManager>();
@@ -61,7 +61,7 @@ public class WorldTests : GameTest
 		var b = p.AddComponent<BombBay>();
 		b.slots = Array.ConvertAll(new int[5], _ => Under(p, "Slot").transform);
 		b.loadout = new[] { new Loadout { bombType = eMissile.bombSmall, bombs = 3, rockets = 4, hookObject = G() },
-			new Loadout { bombType = eMissile.torpedo, bombs = 2 } };
+			new Loadout { bombType = eMissile.torpedo, bombs = 2 }, null };
 		return b;
 	}
 
@@ -261,14 +261,17 @@ public class WorldTests : GameTest
 		Assert.Equal(20, mesh.vertices.Length);
 		Assert.Same(go, GraphicQuality.clouds);
 		Func<int, float> dist = k => (mesh.vertices[mesh.triangles[k * 6]] - cam.transform.position).sqrMagnitude;
-		foreach (float x in new[] { -1e5f, 1e5f })
+		foreach (float x in new[] { -1e5f, 1e5f, -1e5f })
 		{
 			cam.transform.position = new Vector3(x, 0, 0);
 			Host.Frames(5, 1f);
 			for (int k = 1; k < 5; k++) Assert.True(dist(k - 1) >= dist(k));
+			// Hidden in the middle of a sort, then shown again.
+			CloudArea.Create(0);
+			Assert.False(go.activeSelf);
+			CloudArea.Create(3);
+			mesh = go.GetComponent<MeshFilter>().mesh;
 		}
-		CloudArea.Create(0);
-		Assert.False(go.activeSelf);
 
 		var cells = new HashSet<int>();
 		for (int i = 0; i < 16; i++) { var s = new CloudSegment(); s.Init(i, Vector3.one); cells.Add((int)(s.uv.x * 16 + s.uv.y * 4)); }

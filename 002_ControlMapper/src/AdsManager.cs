@@ -428,7 +428,7 @@ class AdsManager : MonoBehaviour
 			TimeSpan sec = lastInterstitialTime.AddSeconds(showInterstitialDelaySec) - DateTime.Now;
 			if(sec.TotalSeconds < 60 && !interstitialRequested)
 			{
-				// Cleared only when an interstitial is shown, so a failed load is not retried.
+				// Cleared when an interstitial is shown or fails to load.
 				interstitialRequested = true;
 
 				Log("Ads: AdinCube.Interstitial.Init()");
@@ -469,6 +469,7 @@ class AdsManager : MonoBehaviour
 	void	OnAdinCubeInterstitialError(string errorCode)
 	{
 		Log("Ads: OnAdinCubeInterstitialError: " + errorCode);
+		interstitialRequested = false;
 	}
 
 	void	OnAdinCubeInterstitialClicked()

@@ -84,7 +84,7 @@ public class BombBay : MonoBehaviour
         RocketBay rocketBay = GetComponent<RocketBay>();
 
         foreach (var l in loadout)
-            if (l.hookObject != null)
+            if (l != null && l.hookObject != null)
                 l.hookObject.SetActive(false);
         if (loadout[id].hookObject != null)
             loadout[id].hookObject.SetActive(true);

@@ -39,6 +39,7 @@ public class CloudArea : MonoBehaviour
 			return;
 		}
 
+		instance.gameObject.SetActive(true);
 		instance.CreateInt(Mathf.Max(5, num));
 	}
 
@@ -48,6 +49,8 @@ public class CloudArea : MonoBehaviour
 			return;
 
 		instance.gameObject.SetActive(false);
+		// Hiding stops the running sort, so the next one may start.
+		instance.sorting = false;
 	}
 
 	void CreateInt(int num)

@@ -13,6 +13,7 @@ public class MUI_setup_SliceSides : MonoBehaviour {
 		Material material = GetComponent<Renderer>().sharedMaterial;
 		if(!material){
 			Debug.Log("Missing material on obj: " + gameObject.name);
+			return;
 		}
 		// The aspect ratio is texture tiling x/y times texture width/height, divided by the
 		// world-space x/y scale, so the unstretched side strips keep the texture's proportions.

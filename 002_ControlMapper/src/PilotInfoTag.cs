@@ -16,12 +16,14 @@ public class PilotInfoTag : MonoBehaviour {
 	private MenuPilots parentWnd;
 
 	private float progressDx;
+	private float progressX;
 	
 	/// <summary>
 	/// The spacing between skill bars is taken from the first two bars, so at least two are needed.
 	/// </summary>
 	void Awake () {
-		progressDx = progress[1].transform.localPosition.x - progress[0].transform.localPosition.x;
+		progressX = progress[0].transform.localPosition.x;
+		progressDx = progress[1].transform.localPosition.x - progressX;
 	}
 	
 	public void SetParentWnd(MenuPilots _parentWnd){
@@ -62,7 +64,7 @@ public class PilotInfoTag : MonoBehaviour {
 				progress[i].gameObject.SetActive(true);
 				progress[i].material.SetColor("_Color", new Color(0, 1, 0, p_val * 0.2f));
 				Vector3 v = progress[i].transform.localPosition;
-				v.x = progress[0].transform.localPosition.x + c * progressDx;
+				v.x = progressX + c * progressDx;
 				progress[i].transform.localPosition = v;
 
 				c++;
