@@ -9,7 +9,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>002_ControlMapper, ads, start and base: jobs 7 to 13 and 30 of JOBS.md.</summary>
+/// <summary>Ads, start and base.</summary>
 public class BaseTests : GameTest, IDisposable
 {
 	readonly TextWriter stdout = Console.Out;

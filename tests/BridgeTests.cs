@@ -3,7 +3,7 @@ using pay.unity;
 using UnityEngine;
 using Xunit;
 
-/// <summary>001_part, the ad and pay SDK bridge: jobs 1 to 6 of JOBS.md.</summary>
+/// <summary>The ad and pay SDK bridge.</summary>
 public class BridgeTests : GameTest
 {
 	static void Tap(float x, float y)

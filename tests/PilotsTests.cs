@@ -5,7 +5,7 @@ using pay.unity;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Pilots, message box, nurse, paint, plane tags and premium mode: jobs 22 to 25, 27 and 28 of JOBS.md.</summary>
+/// <summary>Pilots, message box, nurse, paint, plane tags and premium mode.</summary>
 public class PilotsTests : GameTest
 {
 	static string In(long s) { return (DateTimeOffset.UtcNow.ToUnixTimeSeconds() + s).ToString(); }

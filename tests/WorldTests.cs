@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using R = CloudSave_GameInterface.CompareSaveResult;
 
-/// <summary>002_ControlMapper: jobs 14-21, 26, 29 and 31 of JOBS.md.</summary>
+/// <summary>Bomb bay, bridge, briefing, campaigns, clouds, cloud save, colours, widgets, pause, radio and the rest.</summary>
 public class WorldTests : GameTest
 {
 	// The object CameraFollow follows: it hears the snapped view direction.
