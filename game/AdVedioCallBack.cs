@@ -374,7 +374,7 @@ public class AdVedioCallBack : MonoBehaviour
 
     public void AddPlane(string name, int colorID)
     {
-        Player.structures[0]++;
+        Player.structures[(int)eBuilding.hangar]++;
        
         PlayerPlanes.playerPlane = new PlayerPlane();
         PlayerPlanes.playerPlane.prefabID = name;

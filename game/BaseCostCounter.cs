@@ -4,8 +4,6 @@ public class BaseCostCounter : MonoBehaviour {
 
 	private int cash;
 
-	public BaseCostCounter() { }
-
 	public void Start () {
 		Print();
 	}

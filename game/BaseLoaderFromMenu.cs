@@ -48,8 +48,7 @@ public class BaseLoaderFromMenu : MonoBehaviour
         string txt = Trl.Get("t_" + intro[Player.GetNation()]);
         tm[0].gameObject.SetActive(true);
 
-        int i = 0;
-        for (i = 0; i < tm.Length; i++)
+        for (int i = 0; i < tm.Length; i++)
             if (tm[i] != null)
                 tm[i].text = txt;
 

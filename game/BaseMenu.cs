@@ -42,8 +42,8 @@ public class BaseMenu : MonoBehaviour
 		instance = this;
 		Mission.on = false;
 		// areaType must be set before Overview, which uses it to pick colours and town hue.
-		this.areaType = (int)this.missionGenerator.GetBaseAreaType();
-		this.location = UnityEngine.Object.Instantiate<GameObject>(BaseLocation.GetBaseLocationPrefab());
+		areaType = (int)missionGenerator.GetBaseAreaType();
+		location = Instantiate(BaseLocation.GetBaseLocationPrefab());
 		Overview();
 	}
 
@@ -58,7 +58,7 @@ public class BaseMenu : MonoBehaviour
 		yield return null;
 		yield return null;
 
-		this.location.transform.parent = outside;
+		location.transform.parent = outside;
 		// Clamped to at least 1 so that, once on the base, BombBay does not zero the bombs and the
 		// fly-over briefing cycle starts at 1.
 		if ( Player.finishedMissions < 1 )
@@ -73,8 +73,8 @@ public class BaseMenu : MonoBehaviour
 	public void Overview()
 	{
 		Debug.Log("+++ BaseMenu.Overview");
-		ColorSetup.Set(MissionGenerator.GetColorSetup(this.areaType));
-		Shader.SetGlobalColor("_HueColor", MissionGenerator.townHue[this.areaType]);
+		ColorSetup.Set(MissionGenerator.GetColorSetup(areaType));
+		Shader.SetGlobalColor("_HueColor", MissionGenerator.townHue[areaType]);
 		BaseCamera.LookAtPlane(basePos[0], 150f );
 		BaseCamera.zoomMax = 200;
 		BaseCamera.zoomMin = 70;
@@ -138,7 +138,7 @@ public class BaseMenu : MonoBehaviour
 	//-------------------------------------------------------------------
 	public static void RestoreColorSet()
 	{
-		if (!(bool)BaseMenu.instance)
+		if (!BaseMenu.instance)
 			return;
 		if (BaseMenu.hangarView)
 		{
@@ -153,14 +153,14 @@ public class BaseMenu : MonoBehaviour
 	//-------------------------------------------------------------------
 	public static void IncreaseHideBoostersButtons()
 	{
-		if ((bool)BaseMenu.instance)
+		if (BaseMenu.instance)
 		{
 			BaseMenu.instance.hideBoostersButtonsCounter++;
 			if (BaseMenu.instance.hideBoostersButtonsCounter == 1)
 			{
 				for (int i = 0; i < BaseMenu.instance.hideBoostersButtons.Length; i++)
 				{
-					if ((bool)BaseMenu.instance.hideBoostersButtons[i])
+					if (BaseMenu.instance.hideBoostersButtons[i])
 					{
 						BaseMenu.instance.hideBoostersButtons[i].SetActive(false);
 					}
@@ -172,7 +172,7 @@ public class BaseMenu : MonoBehaviour
 	//-------------------------------------------------------------------
 	public static void DecreaseHideBoostersButtons()
 	{
-		if ((bool)BaseMenu.instance)
+		if (BaseMenu.instance)
 		{
 			if (BaseMenu.instance.hideBoostersButtonsCounter > 0)
 			{
@@ -181,7 +181,7 @@ public class BaseMenu : MonoBehaviour
 				{
 					for (int i = 0; i < BaseMenu.instance.hideBoostersButtons.Length; i++)
 					{
-						if ((bool)BaseMenu.instance.hideBoostersButtons[i])
+						if (BaseMenu.instance.hideBoostersButtons[i])
 						{
 							BaseMenu.instance.hideBoostersButtons[i].SetActive(true);
 						}
@@ -198,14 +198,14 @@ public class BaseMenu : MonoBehaviour
 	//-------------------------------------------------------------------
 	public static void IncreaseHideUtilsButtons()
 	{
-		if ((bool)BaseMenu.instance)
+		if (BaseMenu.instance)
 		{
 			BaseMenu.instance.hideUtilsButtonsCounter++;
 			if (BaseMenu.instance.hideUtilsButtonsCounter == 1)
 			{
 				for (int i = 0; i < BaseMenu.instance.hideUtilsButtons.Length; i++)
 				{
-					if ((bool)BaseMenu.instance.hideUtilsButtons[i])
+					if (BaseMenu.instance.hideUtilsButtons[i])
 					{
 						BaseMenu.instance.hideUtilsButtons[i].SetActive(false);
 					}
@@ -217,7 +217,7 @@ public class BaseMenu : MonoBehaviour
 	//-------------------------------------------------------------------
 	public static void DecreaseHideUtilsButtons()
 	{
-		if ((bool)BaseMenu.instance)
+		if (BaseMenu.instance)
 		{
 			if (BaseMenu.instance.hideUtilsButtonsCounter > 0)
 			{
@@ -226,7 +226,7 @@ public class BaseMenu : MonoBehaviour
 				{
 					for (int i = 0; i < BaseMenu.instance.hideUtilsButtons.Length; i++)
 					{
-						if ((bool)BaseMenu.instance.hideUtilsButtons[i])
+						if (BaseMenu.instance.hideUtilsButtons[i])
 						{
 							BaseMenu.instance.hideUtilsButtons[i].SetActive(true);
 						}
@@ -243,7 +243,7 @@ public class BaseMenu : MonoBehaviour
 	//-------------------------------------------------------------------
 	public static void IncreaseOpenedBaseWindows()
 	{
-		if ((bool)BaseMenu.instance)
+		if (BaseMenu.instance)
 		{
 			BaseMenu.instance.openedBaseWindowsCounter++;
 		}
@@ -252,7 +252,7 @@ public class BaseMenu : MonoBehaviour
 	//-------------------------------------------------------------------
 	public static void DecreaseOpenedBaseWindows()
 	{
-		if ((bool)BaseMenu.instance && BaseMenu.instance.openedBaseWindowsCounter > 0)
+		if (BaseMenu.instance && BaseMenu.instance.openedBaseWindowsCounter > 0)
 		{
 			BaseMenu.instance.openedBaseWindowsCounter--;
 		}
@@ -261,7 +261,7 @@ public class BaseMenu : MonoBehaviour
 	//-------------------------------------------------------------------
 	public static bool IsOpenedAnyBaseWindow()
 	{
-		if ((bool)BaseMenu.instance && BaseMenu.instance.openedBaseWindowsCounter > 0  )
+		if (BaseMenu.instance && BaseMenu.instance.openedBaseWindowsCounter > 0  )
 			return true;
 		return false;
 	}

@@ -39,7 +39,7 @@ public class BaseVehicle : MonoBehaviour
 
             if (ato != null)
             {
-                GameObject mrf = (GameObject)Instantiate(ato, transform.position, transform.rotation);
+                GameObject mrf = Instantiate(ato, transform.position, transform.rotation);
                 mrf.SendMessage("SetParty", party);
 
                 if (addFactory)

@@ -11,10 +11,6 @@ public class BoosterTag : MonoBehaviour
     /// </summary>
     protected bool visible;
 
-    public BoosterTag()
-    {
-    }
-
     public void Start()
     {
         Hide();

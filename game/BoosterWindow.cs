@@ -6,8 +6,6 @@ public class BoosterWindow : MonoBehaviour
     public TextMesh tm;
     public TextMesh tmD;
 
-    public BoosterWindow() { }
-
     public void OnEnable()
     {
         Print();

@@ -23,8 +23,6 @@ public class Bridge : MonoBehaviour
         posS.y = posE.y;
 
         float l;
-        Bounds b = prefab.GetComponent<Renderer>().bounds;
-
         l = prefab.GetComponent<Renderer>().bounds.size.z;
 
         transform.position = posS;
@@ -69,9 +67,9 @@ public class Bridge : MonoBehaviour
 
         for (i = 1; i < n; i++)
         {
-            o = Instantiate(prefab, p + i * l * transform.forward, prefab.transform.rotation) as GameObject;
+            o = Instantiate(prefab, p + i * l * transform.forward, prefab.transform.rotation);
             o.transform.parent = transform;
-            o.SendMessage("SetDestroyCallback", this.gameObject);
+            o.SendMessage("SetDestroyCallback", gameObject);
 
             // Only the middle segment carries the party and the objective flag, so it is the
             // single target; every other segment is neutral.
@@ -94,12 +92,12 @@ public class Bridge : MonoBehaviour
             prefab.SendMessage("SetObjective", isObjective);
         }
 
-        prefab.SendMessage("SetDestroyCallback", this.gameObject);
+        prefab.SendMessage("SetDestroyCallback", gameObject);
 
         // Places the end piece at the position of the last segment, turned 180 degrees to face
         // back.
         i--;
-        o = Instantiate(prefabEnd, p + i * l * transform.forward, prefabEnd.transform.rotation) as GameObject;
+        o = Instantiate(prefabEnd, p + i * l * transform.forward, prefabEnd.transform.rotation);
         o.transform.parent = transform;
         o.transform.Rotate(0, 180, 0);
     }

@@ -23,7 +23,7 @@ public class BuildingTag : MonoBehaviour
 
         // Worked example: price 50, 2 built, skill 4, booster on: 50 × 0.5 × 7/5 × 80/100 = 28,
         // truncated to int.
-        return (int)((float)price * discount * ((5 + (float)Player.structures[(int)type]) / 5.0f) * ((100 - (float)Player.skills[2] * 5) / 100));
+        return (int)(price * discount * ((5 + Player.structures[(int)type]) / 5.0f) * ((100 - (float)Player.skills[2] * 5) / 100));
     }
     public void Print()
     {

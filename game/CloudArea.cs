@@ -81,7 +81,7 @@ public class CloudArea : MonoBehaviour
 
 		GenerateMesh();
 
-		GraphicQuality.clouds = base.gameObject;
+		GraphicQuality.clouds = gameObject;
 	}
 
 	public void Update()

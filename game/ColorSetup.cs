@@ -143,8 +143,8 @@ public class ColorSetup : MonoBehaviour
 		if( instance.resolution < 1.0f )
 		{
 			var k = instance.resolution;
-			w = (int)((float)w * k);
-			h = (int)((float)h * k);
+			w = (int)(w * k);
+			h = (int)(h * k);
 		}
 		
 		return string.Empty + w + "x" + h;

@@ -4,9 +4,6 @@ using UnityEngine;
 public class Decal  {
 	public int id;
 	
-	public Decal (){
-	}
-	
 	/// <summary>
 	/// Copies only the id.
 	/// </summary>

@@ -44,7 +44,7 @@ public class MenuPilots : MonoBehaviour
 	{
 		plane = null;
 		// On this tutorial step a fresh recruit list is rolled every time the menu opens.
-		if (Tutorial.GetStep() == 57)
+		if (Tutorial.GetStep() == (int)eTutorial.pilots)
 			InitPilotsToRecruit();
 	}
 
@@ -245,7 +245,7 @@ public class MenuPilots : MonoBehaviour
 						continue;
 
 					icon.SetActive(true);
-					buttons[i + f] = Instantiate(icon, icon.transform.position + new Vector3(x * 3.6f, -y * 3.2f, 0) * MUI_data.scale, icon.transform.rotation) as GameObject;
+					buttons[i + f] = Instantiate(icon, icon.transform.position + new Vector3(x * 3.6f, -y * 3.2f, 0) * MUI_data.scale, icon.transform.rotation);
 					icon.SetActive(false);
 
 					// The offset is remembered for the first recruit only, so the show-recruits
@@ -297,7 +297,7 @@ public class MenuPilots : MonoBehaviour
 
 		icon.SetActive(true);
 
-		buttons[i] = Instantiate(icon, icon.transform.position + new Vector3(x * 3.6f, -y * 3.2f, 0) * MUI_data.scale, icon.transform.rotation) as GameObject;
+		buttons[i] = Instantiate(icon, icon.transform.position + new Vector3(x * 3.6f, -y * 3.2f, 0) * MUI_data.scale, icon.transform.rotation);
 		var s2 = buttons[i].transform.localScale;
 
 		icon.SetActive(false);

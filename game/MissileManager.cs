@@ -29,7 +29,7 @@ public class MissileManager : MonoBehaviour
         GameObject p = Prefab(instance ? instance.missiles : null, t);
         if (p == null)
             return null;
-        return ((GameObject)Instantiate(p)).GetComponent<Missile>();
+        return Instantiate(p).GetComponent<Missile>();
     }
 
     public static GameObject GetDummy(eMissile t)

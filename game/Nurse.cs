@@ -10,7 +10,7 @@ public class Nurse : MonoBehaviour {
 	public IEnumerator StartYielded () {
 		// Nothing is shown before tutorial step 100. The coroutine then waits for the fade-in, 1.3
 		// s, and any open dialog or base window to close.
-		if(Tutorial.GetStep() >= 100){
+		if(Tutorial.GetStep() >= (int)eTutorial.finished){
 			while(Fade.IsFadingIn()){
 				yield return null;
 			}
@@ -18,9 +18,9 @@ public class Nurse : MonoBehaviour {
 			while(MessageBox.IsOpen() || BaseMenu.IsOpenedAnyBaseWindow())yield return null;
 			int c = GetWoundedPilotsCount();
 			if(c >= 1){
-				// With booster 3, all pilots are healed instead of shown a notice; c > 0 is
+				// With the surgeon booster, all pilots are healed instead of shown a notice; c > 0 is
 				// already guaranteed here.
-				if(c > 0 && Premium.HasBooster(3)){
+				if(c > 0 && Premium.HasBooster((int)eBooster.surgeon)){
 					Player.HealAll();
 					Radio.MessageBase("NurseSurgeon");
 					MessageBox.ShowNurse(Trl.Get("t_NurseSurgeon"));

@@ -82,7 +82,7 @@ public class PaintDecalList : MonoBehaviour {
 			buttons = new GameObject[c];
 			dx = - (c * distY / 4);
 			while(c-- > 0){
-				buttons[c] = (GameObject)Instantiate(prefab, prefab.transform.position + new Vector3(dx + c / 2 * distY, (c%2) * distY, 0), prefab.transform.rotation);
+				buttons[c] = Instantiate(prefab, prefab.transform.position + new Vector3(dx + c / 2 * distY, (c%2) * distY, 0), prefab.transform.rotation);
 				buttons[c].SendMessage("SetPaintColor", colors[c]);
 				buttons[c].transform.parent = transform;
 				// Below color-editor level 2, the even-index colors (row 0) are locked.
@@ -97,7 +97,7 @@ public class PaintDecalList : MonoBehaviour {
 			buttons = new GameObject[c];
 			dx = - (c * distY / 4);
 			while(c-- > 0){
-				buttons[c] = (GameObject)Instantiate(prefab, prefab.transform.position + new Vector3(dx + c / 2 * distY, (c%2) * distY, 0), prefab.transform.rotation);
+				buttons[c] = Instantiate(prefab, prefab.transform.position + new Vector3(dx + c / 2 * distY, (c%2) * distY, 0), prefab.transform.rotation);
 				if(decalID == -1){
 					buttons[c].SendMessage("SetTextureName", "PlaneMapA_");
 				} else if(decalID == -2){

@@ -124,7 +124,7 @@ public class PilotInfoTag : MonoBehaviour {
 			int price = pilot.RecruitPrice();
 			// At tutorial step 57 a short purse is topped up so the scripted recruit always
 			// succeeds.
-			if(Player.GetGold() < price && Tutorial.GetStep() == 57){
+			if(Player.GetGold() < price && Tutorial.GetStep() == (int)eTutorial.pilots){
 				//give him recruit
 				Player.AddGold(price);
 			}
@@ -134,8 +134,8 @@ public class PilotInfoTag : MonoBehaviour {
 				return;//not enough gold
 			}
 
-			// Capacity is barracks count (structures[2]) times pilotsInBarrack.
-			if(Player.GetPilotsCount() >= Player.structures[2] * Player.pilotsInBarrack){
+			// Capacity is barracks count times pilotsInBarrack.
+			if(Player.GetPilotsCount() >= Player.structures[(int)eBuilding.barracks] * Player.pilotsInBarrack){
 				Radio.MessageBase("NotEnoughBarracks");
 				MessageBox.Show(Trl.Get("t_NotEnoughBarracks"));
 				return;//not enough place

@@ -43,7 +43,7 @@ public class PilotsInPlane : MonoBehaviour {
 			icon.SetActive(true);
 			for(int i = 0; i<pb.pilotType.Length; i++){
 				// Seats are laid out in columns of five, each step 1.5*MUI_data.scale apart.
-				buttons[i] = (GameObject)Instantiate(icon, icon.transform.position + new Vector3(i/5 * 1.5f, -(i%5), 0) * 1.5f * MUI_data.scale, icon.transform.rotation);
+				buttons[i] = Instantiate(icon, icon.transform.position + new Vector3(i/5 * 1.5f, -(i%5), 0) * 1.5f * MUI_data.scale, icon.transform.rotation);
 				buttons[i].SendMessage("SetSeat", i);
 				buttons[i].SendMessage("SetType", pb.pilotType[i]);
 				// The local scale is saved before reparenting and put back after, so the icon

@@ -120,10 +120,10 @@ public class PlaneTagBase : MonoBehaviour
 	{
 		float m = 1;
 		
-		if( Premium.HasBooster( 1 ) )
+		if( Premium.HasBooster( (int)eBooster.planeDiscount ) )
 			m = 0.5f;
 			
-		// Booster 1 halves the price and the cast truncates, e.g. 125 becomes 62.
-		return (int) ((float)pb.price * m);
+		// The plane discount booster halves the price and the cast truncates, e.g. 125 becomes 62.
+		return (int) (pb.price * m);
 	}
 }

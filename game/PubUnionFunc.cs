@@ -86,7 +86,7 @@ public int deleteChancePercent = 50;
 		int p = 100-deleteChancePercent;
 		// Keep threshold p = (100 - chance) * multiplier, e.g. 50% with multiplier 0.5 gives p =
 		// 25, so rolls 25..99 destroy it (75%).
-		p = (int)((float)p * MissionGenerator.townAADeleteMul);
+		p = (int)(p * MissionGenerator.townAADeleteMul);
 		if( UnityEngine.Random.Range(0, 100) >= p )
 		{
 			Destroy(gameObject);

@@ -34,7 +34,7 @@ public class ResourcesMenu : MonoBehaviour
 				// The commission line is added only when the percentage is above zero.
 				nationsBankDescription.text += "\n" + Trl.GetFormat("tBankNationsGoldExchangeHelp2", Premium.bankNationsExchangeCommisionPercent.ToString());
 			}
-			nationsBankDescription.gameObject.SendMessage("TextChanged", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			nationsBankDescription.gameObject.SendMessage("TextChanged", SendMessageOptions.DontRequireReceiver);
 		}
 		UpdateValues();
 		started = true;
