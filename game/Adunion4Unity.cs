@@ -4,7 +4,7 @@ public class Adunion4Unity
 {
     private static Adunion4Unity mInstance;
 
-    readonly string AdndroidAdPackageName = "com.sdkUnity.UnityApiAbsent";
+    readonly string AndroidAdClassName = "com.sdkUnity.UnityApiAbsent";
     readonly string UnityPlayerName = "com.unity3d.player.UnityPlayer";
     readonly string AndroidPayClassName = "pay.unity.UnityPayAbsent";
 
@@ -57,7 +57,7 @@ public class Adunion4Unity
     {
         if (null == mAndroidAdClass)
         {
-            mAndroidAdClass = new AndroidJavaClass(AdndroidAdPackageName);
+            mAndroidAdClass = new AndroidJavaClass(AndroidAdClassName);
         }
 
         if (null == mAndroidPayClass)

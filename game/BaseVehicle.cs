@@ -35,33 +35,33 @@ public class BaseVehicle : MonoBehaviour
             eParty party = eParty.friend;
             // The spawned vehicle matches the player's nation; with no prefab nothing is spawned,
             // yet the placeholder is still handled below.
-            GameObject ato = ArmyManager.Get((eNation)Player.GetNation(), type);
+            GameObject prefab = ArmyManager.Get((eNation)Player.GetNation(), type);
 
-            if (ato != null)
+            if (prefab != null)
             {
-                GameObject mrf = Instantiate(ato, transform.position, transform.rotation);
-                mrf.SendMessage("SetParty", party);
+                GameObject vehicle = Instantiate(prefab, transform.position, transform.rotation);
+                vehicle.SendMessage("SetParty", party);
 
                 if (addFactory)
                 {
-                    mrf.SendMessage("SetObjective", true);
-                    mrf.AddComponent<Factory>();
+                    vehicle.SendMessage("SetObjective", true);
+                    vehicle.AddComponent<Factory>();
                 }
                 else
-                    mrf.SendMessage("SetObjective", false);
-                mrf.SendMessage("DestroyRoadVechicle", SendMessageOptions.DontRequireReceiver);
-                mrf.SendMessage("RestorePositionOnMission", SendMessageOptions.DontRequireReceiver);
+                    vehicle.SendMessage("SetObjective", false);
+                vehicle.SendMessage("DestroyRoadVechicle", SendMessageOptions.DontRequireReceiver);
+                vehicle.SendMessage("RestorePositionOnMission", SendMessageOptions.DontRequireReceiver);
 
                 if (track != null)
                 {
-                    TrackVehicle t = mrf.AddComponent<TrackVehicle>();
+                    TrackVehicle t = vehicle.AddComponent<TrackVehicle>();
                     t.track = track;
                 }
 
                 // In the base the vehicle stays under the placeholder, which only hides its
                 // renderer; in a mission the placeholder is destroyed.
                 if (!Mission.on)
-                    mrf.transform.parent = transform;
+                    vehicle.transform.parent = transform;
             }
 
             if (Mission.on)

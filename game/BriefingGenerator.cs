@@ -33,8 +33,8 @@ public class BriefingGenerator : MonoBehaviour
         {
             return (txt + Trl.Get(MissionGenerator.missionT.briefing));
         }
-        TaskTemplate component = MissionGenerator.missionT.tasks[0].GetComponent<TaskTemplate>();
-        if (component.eType == eqType.ourBase)
+        TaskTemplate task = MissionGenerator.missionT.tasks[0].GetComponent<TaskTemplate>();
+        if (task.eType == eqType.ourBase)
         {
             // Random.Range with ints excludes the max: variants 0 to 4 here, and 1 to 4 for
             // index2.
@@ -45,8 +45,8 @@ public class BriefingGenerator : MonoBehaviour
             return txt;
         }
 
-        string taskgeneral = TaskTemplate.GetTaskGeneral(component.type, component.eType);
-        string taskBriefing = TaskTemplate.GetTaskBriefing(component.type, component.eType);
+        string taskgeneral = TaskTemplate.GetTaskGeneral(task.type, task.eType);
+        string taskBriefing = TaskTemplate.GetTaskBriefing(task.type, task.eType);
         string name = MissionGenerator.country.countryName;
         int index2 = Random.Range(1, 5);
 

@@ -33,6 +33,8 @@ public class CloudArea : MonoBehaviour
 		if(!instance)
 			return;
 
+		// Zero or negative hides the cloud field; any positive count is raised to at least 5
+		// segments.
 		if(num < 1)
 		{
 			Hide();
@@ -121,17 +123,16 @@ public class CloudArea : MonoBehaviour
 		Vector3 camPos = PlaneCamera.t.position;
 		// Squared distance scaled down by 1000; only the relative order matters, so the missing
 		// square root changes nothing.
-		CloudSegment[] segmentsnew = segments;
-		for(int i=0; i<segmentsnew.Length; i++)
+		for(int i=0; i<segments.Length; i++)
 		{
-			CloudSegment cs = segmentsnew[i];
+			CloudSegment cs = segments[i];
 			cs.dist = Vector3.SqrMagnitude(cs.offset - camPos) / 1000f;
 		}
 
 		// Distances are computed in one frame and the ordering starts on the next.
 		yield return null;
 
-		int At = 0;
+		int comparisons = 0;
 		// Orders farthest first: any later segment farther than slot i is swapped into it, and the
 		// list then draws back to front. lastSortSuccesful is set only when a swap happens.
 		for(int i=0; i<segmentsCount-1; i++)
@@ -139,7 +140,7 @@ public class CloudArea : MonoBehaviour
 			CloudSegment cmp = segments[i];
 			for(int j=i+1; j<segmentsCount; j++)
 			{
-				At ++;
+				comparisons ++;
 
 				CloudSegment s = segments[j];
 				if(cmp.dist < s.dist)
@@ -153,9 +154,9 @@ public class CloudArea : MonoBehaviour
 
 			// Gives up the frame after about 200 comparisons so large counts spread over several
 			// frames.
-			if(At > 200)
+			if(comparisons > 200)
 			{
-				At = 0;
+				comparisons = 0;
 				yield return null;
 			}
 		}
@@ -189,8 +190,6 @@ public class CloudArea : MonoBehaviour
 			vertices[vertexIndex + 0] = o;
 			vertices[vertexIndex + 1] = o;
 			vertices[vertexIndex + 2] = o;
-			// Zero or negative hides the cloud field; any positive count is raised to at least 5
-			// segments.
 			vertices[vertexIndex + 3] = o;
 			
 			// Each segment's uv is a cell origin in a 4 by 4 grid, so a corner offset of 0.25

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// These statics are shared by every button that uses the template; only the shadow flag is read in
-/// the shown code.
+/// These statics are shared by every button that uses the template; only the shadow flag is read
+/// here.
 /// </summary>
 public class MUI_TextButtonTemplate : MonoBehaviour {
 	

@@ -55,14 +55,14 @@ public class PilotInfoTag : MonoBehaviour {
 
 		int i = 4;
 		int c = 0;
-		int p_val;
+		int skill;
 		// Skills are walked from 3 down to 0, and each nonzero bar is packed into the next slot.
 		// Opacity is skill*0.2, so 5 is fully opaque.
 		while(i-- > 0){
-			p_val = pilot.skills[i];
-			if(p_val > 0){
+			skill = pilot.skills[i];
+			if(skill > 0){
 				progress[i].gameObject.SetActive(true);
-				progress[i].material.SetColor("_Color", new Color(0, 1, 0, p_val * 0.2f));
+				progress[i].material.SetColor("_Color", new Color(0, 1, 0, skill * 0.2f));
 				Vector3 v = progress[i].transform.localPosition;
 				v.x = progressX + c * progressDx;
 				progress[i].transform.localPosition = v;
