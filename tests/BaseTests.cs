@@ -101,7 +101,7 @@ public class BaseTests : GameTest, IDisposable
 		return m;
 	}
 
-	[Fact] // Job 7: AdsManager rewarded video, confirm window and video-only path
+	[Fact]
 	public void RewardedVideoThroughTheWindowAndTheVideoPath()
 	{
 		var a = Ads();
@@ -165,7 +165,7 @@ public class BaseTests : GameTest, IDisposable
 		Assert.Equal(last, AdsManager.GetLastFullScreenAdTime());
 	}
 
-	[Fact] // Job 8: start routing
+	[Fact]
 	public void StartRoutesByFinishedMissions()
 	{
 		var log = new StringWriter();
@@ -216,7 +216,7 @@ public class BaseTests : GameTest, IDisposable
 		Assert.Equal("freePlane000_pop", UnityApiAbsent.iconName);
 	}
 
-	[Fact] // Job 9: base menu
+	[Fact]
 	public void BaseMenuViewsWindowsAndPromo()
 	{
 		typeof(BaseMenu).GetField("premiumStoreOpened", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
@@ -273,7 +273,7 @@ public class BaseTests : GameTest, IDisposable
 		Assert.False(PlayerPrefs.HasKey("Save_EN"));
 	}
 
-	[Fact] // Job 10: base structures
+	[Fact]
 	public void BuildingsShowAsBuiltAndBuildWithSilverOrGold()
 	{
 		var box = Box();
@@ -328,7 +328,7 @@ public class BaseTests : GameTest, IDisposable
 		Assert.False(b.btn.activeSelf);
 	}
 
-	[Fact] // Job 11: base cost counter and base vehicle
+	[Fact]
 	public void CostCounterAndTheNationsVehicle()
 	{
 		var tm = Text();
@@ -366,7 +366,7 @@ public class BaseTests : GameTest, IDisposable
 		Assert.Equal(1, g.transform.childCount);
 	}
 
-	[Fact] // Job 12: base buttons
+	[Fact]
 	public void BaseButtonsLabelOrHide()
 	{
 		Func<BaseButton.eButtonType, eTutorial, BaseButton> btn = (t, req) =>
@@ -406,7 +406,7 @@ public class BaseTests : GameTest, IDisposable
 		Assert.False(dc.gameObject.activeSelf);
 	}
 
-	[Fact] // Job 13: boosters
+	[Fact]
 	public void BoosterTagShowsAnActiveBoosterAndTheWindowDescribesIt()
 	{
 		var tag = Add<BoosterTag>();
@@ -434,7 +434,7 @@ public class BaseTests : GameTest, IDisposable
 		Assert.False(tag.tm.gameObject.activeSelf);
 	}
 
-	[Fact] // Job 30: the nations' bank
+	[Fact]
 	public void ResourcesMenuMovesGoldBetweenNations()
 	{
 		var m = Bank(out TextMesh[] t, out Func<string> values);

@@ -12,7 +12,7 @@ public class BridgeTests : GameTest
 		Host.Frame();
 	}
 
-	[Fact] // Job 1: bridge start
+	[Fact]
 	public void BridgeStartCreatesCallbacksAndInitialisesBothSdks()
 	{
 		Assert.True(GameObject.Find("AdVedioCallBack").GetComponent<AdVedioCallBack>());
@@ -21,7 +21,7 @@ public class BridgeTests : GameTest
 		Assert.Equal(new[] { "onCreate", "setHandleName PayCallback" }, UnityPayAbsent.calls);
 	}
 
-	[Fact] // Job 2: ads
+	[Fact]
 	public void AdsReachTheSdkAndATapOnTheShownIconPlaysItsVideo()
 	{
 		var ads = Adunion4Unity.Instance;
@@ -62,7 +62,7 @@ public class BridgeTests : GameTest
 		Assert.False(UnityApiAbsent.iconShown);
 	}
 
-	[Fact] // Job 3: payment
+	[Fact]
 	public void PaymentChargesTheSkuIndexAndOnlyAPaidAnswerActs()
 	{
 		string paid = null;
@@ -82,7 +82,7 @@ public class BridgeTests : GameTest
 		Assert.Null(paid);
 	}
 
-	[Fact] // Job 4: rewarded video
+	[Fact]
 	public void RewardedVideoRunsTheCallbackOnlyOnOne()
 	{
 		int n = 0;
@@ -93,7 +93,7 @@ public class BridgeTests : GameTest
 		Assert.Equal(1, n);
 	}
 
-	[Fact] // Job 5: delayed icons and free planes by nation
+	[Fact]
 	public void WatchedVideosAdvanceTheFreePlaneCountersAndGiveThePlane()
 	{
 		var cb = AdVedioCallBack.Instance;
@@ -148,7 +148,7 @@ public class BridgeTests : GameTest
 		Assert.Equal(0, cb.plane00);
 	}
 
-	[Fact] // Job 6: daily bonus
+	[Fact]
 	public void DailyBonusIsDueUntilItIsTaken()
 	{
 		Assert.True(Adunion4Unity.Instance.IsBoundNewDay());

@@ -53,7 +53,7 @@ public class PilotsTests : GameTest
 		return m;
 	}
 
-	[Fact] // Job 22: pilots
+	[Fact]
 	public void PilotsAreListedSeatedTrainedAndRecruited()
 	{
 		Tutorial.step = 100;
@@ -160,7 +160,7 @@ public class PilotsTests : GameTest
 		Assert.Equal(0, Player.GetGold());
 	}
 
-	[Fact] // Job 23: message box
+	[Fact]
 	public void MessageBoxShowsEachKindAndAGoldPurchaseClosesIt()
 	{
 		var box = Box();
@@ -203,7 +203,7 @@ public class PilotsTests : GameTest
 		Assert.False(MessageBox.IsOpen());
 	}
 
-	[Fact] // Job 24: nurse
+	[Fact]
 	public void NurseTellsOfWoundedPilotsOrTheSurgeonHealsThem()
 	{
 		var box = Box();
@@ -227,7 +227,7 @@ public class PilotsTests : GameTest
 		Assert.Equal(0, Nurse.GetWoundedPilotsCount());
 	}
 
-	[Fact] // Job 25: paint
+	[Fact]
 	public void PaintListsLockEntriesAndPaintThePlane()
 	{
 		var plane = Plane("Ef__Spitfire_V");
@@ -283,7 +283,7 @@ public class PilotsTests : GameTest
 		Assert.Equal(0, Show(2));
 	}
 
-	[Fact] // Job 27: plane tags
+	[Fact]
 	public void PlaneTagsShowStatePriceOrStoreAndClickLoadsThePlane()
 	{
 		Add<PlayerPlanes>();
@@ -342,7 +342,7 @@ public class PilotsTests : GameTest
 		Assert.Equal(1, a.n);
 	}
 
-	[Fact] // Job 28: premium mode window
+	[Fact]
 	public void PremiumWindowOffersAVideoThatGrantsADay()
 	{
 		PlayerPrefs.SetString("PremiumModeEnd", In(-1));

@@ -67,7 +67,7 @@ public class WorldTests : GameTest
 
 	static string Filled(BombBay b) { return string.Concat(b.slots.Select(s => s.childCount)); }
 
-	[Fact] // Job 14: bomb bay
+	[Fact]
 	public void BombBayLoadsShowsDummiesAndDropsWithTheDelay()
 	{
 		var b = Plane();
@@ -125,7 +125,7 @@ public class WorldTests : GameTest
 
 	static Bridge Span(float z) { var b = Add<Bridge>(); b.prefab = Segment(); b.prefabEnd = Segment(); b.Generate(Vector3.zero, new Vector3(0, 5, z)); return b; }
 
-	[Fact] // Job 15: bridge
+	[Fact]
 	public void BridgeStretchesSegmentsToTheSpanAndMarksTheMiddleOne()
 	{
 		Bridge.party = eParty.friend; Bridge.isObjective = true;
@@ -150,7 +150,7 @@ public class WorldTests : GameTest
 		Assert.True(one.prefab.GetComponent<Hull>().party == eParty.friend && one.prefab.GetComponent<Hull>().objective);
 	}
 
-	[Fact] // Job 16: briefing
+	[Fact]
 	public void BriefingChecksFuelThenShowsTheBriefingWithRadio()
 	{
 		var box = Box();
@@ -225,7 +225,7 @@ public class WorldTests : GameTest
 		Assert.Equal("", BriefingGenerator.GetBriefing());
 	}
 
-	[Fact] // Job 17: campaign templates and nation campaigns
+	[Fact]
 	public void CampaignsLoadMissionsAndPickFittingLocationsAndCountries()
 	{
 		var c = Add<CampaignTemplate>();
@@ -248,7 +248,7 @@ public class WorldTests : GameTest
 		Assert.Equal("France Italy", string.Join(" ", n.GetAttackCountries().Select(x => x.countryName)));
 	}
 
-	[Fact] // Job 18: clouds
+	[Fact]
 	public void CloudAreaSortsFarToNearAndRebuildsItsMesh()
 	{
 		var cam = Add<PlaneCamera>();
@@ -278,7 +278,7 @@ public class WorldTests : GameTest
 		Assert.Equal(16, cells.Count);
 	}
 
-	[Fact] // Job 19: cloud save as the service calls it
+	[Fact]
 	public void CloudSaveAnswersTheService()
 	{
 		var c = new CloudSave_Game();
@@ -322,7 +322,7 @@ public class WorldTests : GameTest
 		Assert.Equal(R.Save1IsBetter, c.CompareSave(better, save));
 	}
 
-	[Fact] // Job 20: ColorSetup
+	[Fact]
 	public void ColorSetupRendersAtTheScreensScaleAndFollowsItsChanges()
 	{
 		Host.SetScreen(1920, 1080, 400);
@@ -353,7 +353,7 @@ public class WorldTests : GameTest
 		Host.Frame();
 	}
 
-	[Fact] // Job 21: MUI widgets and camera follow
+	[Fact]
 	public void MuiWidgetsAndCameraFollow()
 	{
 		Add<MUI_Input>();
@@ -413,7 +413,7 @@ public class WorldTests : GameTest
 		Assert.Equal(1, cf.zoom);
 	}
 
-	[Fact] // Job 26: pause
+	[Fact]
 	public void PauseStopsTimeAndShowsTheDelayedAd()
 	{
 		var w = Add<PauseWhenActive>();
@@ -430,7 +430,7 @@ public class WorldTests : GameTest
 		Assert.True(Time.time > 0);
 	}
 
-	[Fact] // Job 29: radio queue, random delete, removal by the colour editor
+	[Fact]
 	public void RadioQueueRandomDeleteAndColorEditorRemoval()
 	{
 		var q = new RadioList();
@@ -454,7 +454,7 @@ public class WorldTests : GameTest
 		Assert.True(keep && !gone && !all && stays && !removed);
 	}
 
-	[Fact] // Job 31: the rest (ButtonInfo and CloudSystem have no behaviour)
+	[Fact] // ButtonInfo and CloudSystem have no behaviour
 	public void SmallComponents()
 	{
 		Assert.Equal("x", Add<NoMergeMesh>().name);
