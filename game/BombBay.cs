@@ -193,8 +193,6 @@ public class BombBay : MonoBehaviour
             bombs--;
 
 
-            Transform s = transform;
-
             // Removes the first remaining dummy once the count falls below the number of slots
             // that FillBombs uses (the centre stays empty when there is more than one).
             if (dummies != null && bombs < Mathf.Max(1, dummies.Length - 1))
@@ -209,7 +207,7 @@ public class BombBay : MonoBehaviour
 
             // The bomb leaves from the bay's origin with the plane's forward speed as its start
             // velocity.
-            m.SetupBomb(s.position, s.rotation, transform.forward * plane.speed, hull.party, gameObject, diveMode);
+            m.SetupBomb(transform.position, transform.rotation, transform.forward * plane.speed, hull.party, gameObject, diveMode);
             SoundManager.Play(eSoundFX.bomb_spawn, m.gameObject);
             if (plane == PlaneSteering.GetPlane())
                 Radio.Message(eRadio.bombDropped);
